@@ -49,6 +49,50 @@ namespace Tests
             return path;
         }
 
+        /// <summary>
+        /// A 16-bit mono WAV: a sine wave of the given peak, at 8000 samples per second.
+        /// </summary>
+        public static string WriteWav(string path, double seconds, short peak)
+        {
+            int count = (int)(seconds * 8000);
+            var data = new MemoryStream();
+            var w = new BinaryWriter(data);
+            for (int i = 0; i < count; i++)
+                w.Write((short)(peak * Math.Sin(i * 2 * Math.PI / 80)));
+            var fmt = new MemoryStream();
+            var f = new BinaryWriter(fmt);
+            f.Write((short)1); f.Write((short)1); f.Write(8000); f.Write(16000); f.Write((short)2); f.Write((short)16);
+            File.WriteAllBytes(path, Chunk("RIFF", Concat(Encoding.ASCII.GetBytes("WAVE"), Chunk("fmt ", fmt.ToArray()), Chunk("data", data.ToArray()))));
+            return path;
+        }
+
+        /// <summary>
+        /// Points the settings (ApplicationData) at a new empty folder.
+        /// </summary>
+        public static string UseNewSettingsFolder()
+        {
+            string dir = TempDir();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// A sequence file of the sequence editor with a length, freeform timing marks and
+        /// optionally a music file.
+        /// </summary>
+        public static string WriteSequence(string path, int totalCSec, string music, params int[] marks)
+        {
+            var timings = new StringBuilder();
+            foreach (int m in marks)
+                timings.Append("<timing centisecond=\"" + m + "\"/>");
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><sequence" + (music == null ? "" : " musicFilename=\"" + music + "\"") + ">"
+                + "<channels><channel name=\"Matrix A\" savedIndex=\"0\"/><channel name=\"Tree\" savedIndex=\"1\"/></channels>"
+                + "<timingGrids><timingGrid type=\"freeform\">" + timings + "</timingGrid></timingGrids>"
+                + "<tracks><track totalCentiseconds=\"" + totalCSec + "\"><channels><channel savedIndex=\"0\"/><channel savedIndex=\"1\"/></channels></track></tracks>"
+                + "</sequence>");
+            return path;
+        }
+
         static byte[] List(string type, params byte[][] parts)
         {
             return Chunk("LIST", Concat(Encoding.ASCII.GetBytes(type), Concat(parts)));
