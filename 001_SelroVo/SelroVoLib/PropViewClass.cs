@@ -46,7 +46,8 @@ namespace SelroVoLib
     }
 
     /// <summary>
-    /// The effect object, made on first use; null when FenbeVio has no effect of that name.
+    /// The effect object with the event's parameters (the effect's defaults where there are none),
+    /// made on first use; null when FenbeVio has no effect of that name.
     /// </summary>
     public EffectBaseClass Effect
     {
@@ -59,7 +60,8 @@ namespace SelroVoLib
             return null;
           effect = (EffectBaseClass)Activator.CreateInstance(type);
           effect.ResetParms();
-          effect.String2Parms(Parms);
+          if (!string.IsNullOrEmpty(Parms))
+            effect.String2Parms(Parms);
         }
         return effect;
       }

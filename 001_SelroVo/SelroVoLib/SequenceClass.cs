@@ -93,15 +93,7 @@ namespace SelroVoLib
       IsLoaded = false;
       try
       {
-        XElement seq = XDocument.Load(LORFilename).Root;
-        string music = (string)seq.Attribute("musicFilename");
-        MusicFilename = string.IsNullOrEmpty(music) ? null : Path.Combine(Path.GetDirectoryName(LORFilename), music);
-        XElement track = seq.Elements("tracks").Elements("track").FirstOrDefault();
-        TotalCentiseconds = track == null ? 0 : (int)track.Attribute("totalCentiseconds");
-        SequenceTimingMarks = seq.Elements("timingGrids").Elements("timingGrid")
-                                 .Where(g => (string)g.Attribute("type") == "freeform")
-                                 .Elements("timing").Select(t => (int)t.Attribute("centisecond")).ToList();
-
+        ReadSequenceFile();
         XElement pe = XDocument.Load(PEXmlFilename).Root;
         PreviewName = (string)pe.Attribute("preview");
         TimingMarks = pe.Elements("TimingMarks").Elements("Mark").Select(m => (int)m.Attribute("csec")).ToList();
@@ -120,6 +112,21 @@ namespace SelroVoLib
       {
         IsLoaded = false;
       }
+    }
+
+    /// <summary>
+    /// Reads the music file, length and timing marks of the sequence file; throws when it cannot.
+    /// </summary>
+    public void ReadSequenceFile()
+    {
+      XElement seq = XDocument.Load(LORFilename).Root;
+      string music = (string)seq.Attribute("musicFilename");
+      MusicFilename = string.IsNullOrEmpty(music) ? null : Path.Combine(Path.GetDirectoryName(LORFilename), music);
+      XElement track = seq.Elements("tracks").Elements("track").FirstOrDefault();
+      TotalCentiseconds = track == null ? 0 : (int)track.Attribute("totalCentiseconds");
+      SequenceTimingMarks = seq.Elements("timingGrids").Elements("timingGrid")
+                               .Where(g => (string)g.Attribute("type") == "freeform")
+                               .Elements("timing").Select(t => (int)t.Attribute("centisecond")).ToList();
     }
 
     /// <summary>
