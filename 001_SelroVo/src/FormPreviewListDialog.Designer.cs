@@ -23,6 +23,11 @@ namespace SelroVo
             this.buttonDelete = new System.Windows.Forms.Button();
             this.dataGridViewProps = new System.Windows.Forms.DataGridView();
             this.buttonClose = new System.Windows.Forms.Button();
+            this.columnName = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.columnX = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.columnY = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.columnWidth = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.columnHeight = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewProps)).BeginInit();
             this.SuspendLayout();
             // 
@@ -64,10 +69,47 @@ namespace SelroVo
             // 
             // dataGridViewProps
             // 
+            this.dataGridViewProps.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.columnName,
+            this.columnX,
+            this.columnY,
+            this.columnWidth,
+            this.columnHeight});
             this.dataGridViewProps.Location = new System.Drawing.Point(184, 12);
             this.dataGridViewProps.Name = "dataGridViewProps";
             this.dataGridViewProps.Size = new System.Drawing.Size(440, 282);
             this.dataGridViewProps.TabIndex = 4;
+            this.dataGridViewProps.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewProps_Changed);
+            this.dataGridViewProps.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewProps_Changed);
+            // 
+            // columnName
+            // 
+            this.columnName.HeaderText = "Name";
+            this.columnName.Name = "columnName";
+            // 
+            // columnX
+            // 
+            this.columnX.HeaderText = "X";
+            this.columnX.Name = "columnX";
+            this.columnX.Width = 60;
+            // 
+            // columnY
+            // 
+            this.columnY.HeaderText = "Y";
+            this.columnY.Name = "columnY";
+            this.columnY.Width = 60;
+            // 
+            // columnWidth
+            // 
+            this.columnWidth.HeaderText = "Width";
+            this.columnWidth.Name = "columnWidth";
+            this.columnWidth.Width = 60;
+            // 
+            // columnHeight
+            // 
+            this.columnHeight.HeaderText = "Height";
+            this.columnHeight.Name = "columnHeight";
+            this.columnHeight.Width = 60;
             // 
             // buttonClose
             // 
@@ -109,5 +151,10 @@ namespace SelroVo
         private System.Windows.Forms.Button buttonDelete;
         private System.Windows.Forms.DataGridView dataGridViewProps;
         private System.Windows.Forms.Button buttonClose;
+        private System.Windows.Forms.DataGridViewTextBoxColumn columnName;
+        private System.Windows.Forms.DataGridViewTextBoxColumn columnX;
+        private System.Windows.Forms.DataGridViewTextBoxColumn columnY;
+        private System.Windows.Forms.DataGridViewTextBoxColumn columnWidth;
+        private System.Windows.Forms.DataGridViewTextBoxColumn columnHeight;
     }
 }

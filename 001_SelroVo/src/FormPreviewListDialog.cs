@@ -1,5 +1,5 @@
 using System;
-using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using SelroVoLib;
 
@@ -10,10 +10,12 @@ namespace SelroVo
   /// </summary>
   public partial class FormPreviewListDialog : Form
   {
+    private PreviewClass selected;
+    private bool showingProps;
+
     public FormPreviewListDialog()
     {
       InitializeComponent();
-      dataGridViewProps.AutoGenerateColumns = true;
       FillList();
     }
 
@@ -26,8 +28,41 @@ namespace SelroVo
 
     private void listBoxPreviews_SelectedIndexChanged(object sender, EventArgs e)
     {
-      var preview = listBoxPreviews.SelectedItem as PreviewClass;
-      dataGridViewProps.DataSource = preview == null ? null : new BindingList<PropClass>(preview.Props);
+      selected = listBoxPreviews.SelectedItem as PreviewClass;
+      showingProps = true;
+      dataGridViewProps.Rows.Clear();
+      if (selected != null)
+      {
+        foreach (PropClass p in selected.Props)
+          dataGridViewProps.Rows.Add(p.Name, p.X, p.Y, p.Width, p.Height);
+      }
+      showingProps = false;
+    }
+
+    /// <summary>
+    /// Each edit of the grid gives the selected preview the props of its named rows.
+    /// </summary>
+    private void dataGridViewProps_Changed(object sender, EventArgs e)
+    {
+      if (showingProps || selected == null)
+        return;
+      selected.Props = dataGridViewProps.Rows.Cast<DataGridViewRow>()
+        .Where(r => !r.IsNewRow && !string.IsNullOrEmpty(Convert.ToString(r.Cells[0].Value)))
+        .Select(r => new PropClass
+        {
+          Name = Convert.ToString(r.Cells[0].Value),
+          X = CellValue(r, 1),
+          Y = CellValue(r, 2),
+          Width = CellValue(r, 3),
+          Height = CellValue(r, 4)
+        }).ToList();
+    }
+
+    private static int CellValue(DataGridViewRow row, int column)
+    {
+      int value;
+      int.TryParse(Convert.ToString(row.Cells[column].Value), out value);
+      return value;
     }
 
     private void buttonNew_Click(object sender, EventArgs e)

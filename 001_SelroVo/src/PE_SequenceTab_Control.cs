@@ -19,7 +19,7 @@ namespace SelroVo
   /// </summary>
   public partial class PE_SequenceTab_Control : UserControl
   {
-    private const int RowHeight = 24;
+    private const int RowHeight = 32;
     private static readonly int[] WaveformHeights = { 0, 40, 80, 160 };
 
     private SequenceClass seq;
@@ -46,7 +46,7 @@ namespace SelroVo
       timeline = Path.GetExtension(seq.LORFilename).Equals(".lms", StringComparison.OrdinalIgnoreCase)
                ? new PE_Timeline_Audio_Control() : new PE_Timeline_Animation_Control();
       timeline.Dock = DockStyle.Top;
-      timeline.Height = timeline.TimelineHeight + WaveformHeights[2];
+      timeline.Height = timeline.TimelineHeight + WaveformHeights[timeline is PE_Timeline_Audio_Control ? 2 : 0];
       timeline.ZoomChanged += (o, e) => pictureBoxGrid.Invalidate();
       Controls.Add(timeline);
       Controls.SetChildIndex(timeline, 1);
@@ -398,12 +398,12 @@ namespace SelroVo
         foreach (EventClass ev in view.Events)
         {
           int x1 = timeline.Centisecond2Pixel(ev.StartCSec), x2 = timeline.Centisecond2Pixel(ev.EndCSec);
-          var box = new Rectangle(x1, top + 2, Math.Max(x2 - x1, 1), RowHeight - 5);
+          var box = new Rectangle(x1, top + 14, Math.Max(x2 - x1, 1), RowHeight - 17);
           g.FillRectangle(ev == selectedEvent ? Brushes.Orange : Brushes.LightSkyBlue, box);
           g.DrawRectangle(Pens.Black, box);
-          g.DrawString(ev.EffectName, Font, Brushes.Black, box.X + 2, top + 6);
+          g.DrawString(ev.EffectName, Font, Brushes.Black, box.X + 2, box.Y + 1);
         }
-        g.DrawString(view.PropName, Font, Brushes.Gray, 2, top + 6);
+        g.DrawString(view.PropName, Font, Brushes.Gray, 2, top);
       }
       foreach (int mark in seq.TimingMarks)
       {
