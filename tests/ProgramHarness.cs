@@ -130,3 +130,56 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    /// <summary>
+    /// A show opened in the program: preview "Yard" with props "Matrix A" (4 × 2 at 0,0) and "Tree"
+    /// (2 × 2 at 6,0), a 5 s animation sequence whose prop views play movies of one colour a frame.
+    /// </summary>
+    static class Show
+    {
+        public static readonly System.Drawing.Color[] MatrixFrames = { System.Drawing.Color.Red, System.Drawing.Color.Lime, System.Drawing.Color.Blue };
+        public static readonly System.Drawing.Color[] TreeFrames = { System.Drawing.Color.Yellow, System.Drawing.Color.Cyan };
+
+        public static string Write(string name = "show.las", bool treeView = true, string marks = "<Mark csec=\"100\"/><Mark csec=\"300\"/>")
+        {
+            ProgramHarness.NewSettings();
+            ProgramHarness.AddPreview("Yard", new PropClass { Name = "Matrix A", Width = 4, Height = 2 },
+                                              new PropClass { Name = "Tree", X = 6, Width = 2, Height = 2 });
+            string dir = TestFiles.TempDir();
+            string matrix = TestFiles.WriteAvi(System.IO.Path.Combine(dir, "matrix.avi"), 4, 2, MatrixFrames);
+            string tree = TestFiles.WriteAvi(System.IO.Path.Combine(dir, "tree.avi"), 2, 2, TreeFrames);
+            string las = TestFiles.WriteSequence(System.IO.Path.Combine(dir, name), 500, null, 100, 200, 450);
+            System.IO.File.WriteAllText(System.IO.Path.ChangeExtension(las, "lpe"),
+                "<PixelEditorSequence preview=\"Yard\"><TimingMarks>" + marks + "</TimingMarks>"
+                + "<PropView prop=\"Matrix A\"><Event effect=\"Movie\" start=\"0\" end=\"400\" parms=\"" + System.Uri.EscapeDataString(matrix) + ",True,False\"/></PropView>"
+                + (treeView ? "<PropView prop=\"Tree\"><Event effect=\"Movie\" start=\"0\" end=\"400\" parms=\"" + System.Uri.EscapeDataString(tree) + ",True,False\"/></PropView>" : "")
+                + "</PixelEditorSequence>");
+            return las;
+        }
+
+        public static void Raise(Control control, string onMethod, EventArgs e)
+        {
+            control.GetType().GetMethod(onMethod, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null)
+                   .Invoke(control, new object[] { e });
+            Application.DoEvents();
+        }
+
+        public static Control Grid(PE_SequenceTab_Control tab)
+        {
+            return tab.Controls.OfType<PictureBox>().Single();
+        }
+
+        public static void ClickToolStrip(PE_SequenceTab_Control tab, string text)
+        {
+            tab.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+        }
+
+        public static PropViewClass View(PE_SequenceTab_Control tab, string prop)
+        {
+            var seq = (SequenceClass)typeof(PE_SequenceTab_Control).GetField("seq", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tab);
+            return seq.PropViews.Single(v => v.PropName == prop);
+        }
+    }
+}
