@@ -103,7 +103,6 @@ namespace SelroVo
             this.glControl.VSync = false;
             this.glControl.Load += new System.EventHandler(this.glControl_Load);
             this.glControl.Paint += new System.Windows.Forms.PaintEventHandler(this.glControl_Paint);
-            this.glControl.Resize += new System.EventHandler(this.glControl_Resize);
             // 
             // labelInfo
             // 

@@ -111,6 +111,9 @@ namespace SelroVo
       panelParms.Controls.Clear();
       newEffect.AddEffectControls(panelParms, panelParms.ClientSize.Width - 20);
       newEffect.OnPropertiesUpdated(EventArgs.Empty);
+      // a newly chosen file plays from its start
+      foreach (Control c in panelParms.Controls)
+        c.TextChanged += (o, e) => tick = 0;
       tick = 0;
       effect = newEffect;
     }
@@ -154,20 +157,13 @@ namespace SelroVo
       glLoaded = true;
       glControl.MakeCurrent();
       GL.ClearColor(System.Drawing.Color.Black);
-      SetupViewport(glControl);
-    }
-
-    private void glControl_Resize(object sender, EventArgs e)
-    {
-      if (glLoaded)
-        SetupViewport(glControl);
     }
 
     private void glControl_Paint(object sender, PaintEventArgs e)
     {
       if (!glLoaded)
         return;
-      glControl.MakeCurrent();
+      SetupViewport(glControl);
       GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
       GL.MatrixMode(MatrixMode.Modelview);
       GL.LoadIdentity();

@@ -23,20 +23,13 @@ namespace SelroVo
       glLoaded = true;
       glControl.MakeCurrent();
       GL.ClearColor(System.Drawing.Color.Black);
-      SetupViewport(glControl);
-    }
-
-    private void glControl_Resize(object sender, EventArgs e)
-    {
-      if (glLoaded)
-        SetupViewport(glControl);
     }
 
     private void glControl_Paint(object sender, PaintEventArgs e)
     {
       if (!glLoaded)
         return;
-      glControl.MakeCurrent();
+      SetupViewport(glControl);
       GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
       GL.MatrixMode(MatrixMode.Modelview);
       GL.LoadIdentity();

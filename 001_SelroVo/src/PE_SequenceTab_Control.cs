@@ -209,7 +209,7 @@ namespace SelroVo
       foreach (Control c in controls)
       {
         if (c != null && c.IsHandleCreated && !c.IsDisposed)
-          c.BeginInvoke((Action)c.Invalidate);
+          c.BeginInvoke((Action)(() => c.Invalidate(true)));
       }
     }
 
