@@ -124,27 +124,26 @@ namespace SelroVo
 
     #region Playback
 
-    private void PlaySequence()
+    /// <summary>
+    /// Plays the chosen range: every prop view, or with propOnly the selected one.
+    /// </summary>
+    private void Play(bool propOnly)
     {
       StopPlayback();
-      propPlaying = false;
+      propPlaying = propOnly;
       timeline.Play((PlaybackRange)toolStripComboBoxRange.SelectedIndex);
       playing = true;
     }
 
     private void toolStripButtonPlay_Click(object sender, EventArgs e)
     {
-      PlaySequence();
+      Play(false);
     }
 
     private void toolStripButtonPlayProp_Click(object sender, EventArgs e)
     {
-      if (PlayItem == null)
-        return;
-      StopPlayback();
-      propPlaying = true;
-      timeline.Play((PlaybackRange)toolStripComboBoxRange.SelectedIndex);
-      playing = true;
+      if (PlayItem != null)
+        Play(true);
     }
 
     private void toolStripButtonStop_Click(object sender, EventArgs e)
@@ -247,7 +246,7 @@ namespace SelroVo
         if (playing)
           StopPlayback();
         else
-          PlaySequence();
+          Play(false);
         return true;
       }
       if (keyData == Keys.Delete && selectedEvent != null)
