@@ -188,7 +188,7 @@ namespace SelroVo
         if (tabControlSeq.TabPages[i].Text == filename)
         {
           MessageBox.Show("There is already a tab open with this file name.\n"
-                        + "You cCannot have two files with the same name open at the same time." );
+                        + "You cannot have two files with the same name open at the same time." );
           return;
         }
       }
