@@ -83,8 +83,11 @@ namespace Tests
                 Assert.Equal((4 * 2 + 2 * 2) * 3, r.ReadInt32());
                 byte[] tick0 = r.ReadBytes(36);
                 Assert.Equal(new byte[] { 255, 0, 0 }, tick0.Take(3));
-                Assert.Equal(new byte[] { 255, 255, 0 }, tick0.Skip(24).Take(3));
+                Assert.Equal(new byte[] { 0, 0, 0 }, tick0.Skip(24).Take(3));
                 Assert.Equal(new byte[] { 0, 255, 0 }, r.ReadBytes(3));
+                r.ReadBytes(33 + 24);
+                // the movie on Tree starts at tick 2 with its first frame
+                Assert.Equal(new byte[] { 255, 255, 0 }, r.ReadBytes(3));
                 Assert.Equal(8 + 100 * 36, r.BaseStream.Length);
                 r.Close();
             }

@@ -39,7 +39,7 @@ namespace Tests
                     Tick(p);
                     AssertColor(Show.MatrixFrames[tick], matrix, MixChannel.MainPreview);
                     AssertColor(Show.MatrixFrames[tick], matrix, MixChannel.SecondaryPreview);
-                    AssertColor(Show.TreeFrames.ElementAtOrDefault(tick), tree, MixChannel.MainPreview);
+                    AssertColor(tick < 2 ? Color.Black : Show.TreeFrames[tick - 2], tree, MixChannel.MainPreview);
                 }
                 // 5 s are 100 ticks: the playback ends after them and then renders nothing
                 for (int tick = 3; tick < 101; tick++)
@@ -72,7 +72,8 @@ namespace Tests
                 Assert.Same(tree, p.Tab.PlayItem);
                 Show.ClickToolStrip(p.Tab, "Play Prop");
                 Assert.True(p.Tab.IsPropPlaying());
-                Tick(p);
+                for (int tick = 0; tick <= 2; tick++)
+                    Tick(p);
                 AssertColor(Color.Yellow, tree, MixChannel.SecondaryPreview);
                 AssertColor(Color.Black, tree, MixChannel.MainPreview);
                 AssertColor(Color.Black, matrix, MixChannel.SecondaryPreview);

@@ -135,7 +135,8 @@ namespace Tests
 {
     /// <summary>
     /// A show opened in the program: preview "Yard" with props "Matrix A" (4 × 2 at 0,0) and "Tree"
-    /// (2 × 2 at 6,0), a 5 s animation sequence whose prop views play movies of one colour a frame.
+    /// (2 × 2 at 6,0), a 5 s animation sequence whose prop views play movies of one colour a frame,
+    /// the one on Tree from 0.1 s (tick 2).
     /// </summary>
     static class Show
     {
@@ -154,7 +155,7 @@ namespace Tests
             System.IO.File.WriteAllText(System.IO.Path.ChangeExtension(las, "lpe"),
                 "<PixelEditorSequence preview=\"Yard\"><TimingMarks>" + marks + "</TimingMarks>"
                 + "<PropView prop=\"Matrix A\"><Event effect=\"Movie\" start=\"0\" end=\"400\" parms=\"" + System.Uri.EscapeDataString(matrix) + ",True,False\"/></PropView>"
-                + (treeView ? "<PropView prop=\"Tree\"><Event effect=\"Movie\" start=\"0\" end=\"400\" parms=\"" + System.Uri.EscapeDataString(tree) + ",True,False\"/></PropView>" : "")
+                + (treeView ? "<PropView prop=\"Tree\"><Event effect=\"Movie\" start=\"10\" end=\"400\" parms=\"" + System.Uri.EscapeDataString(tree) + ",True,False\"/></PropView>" : "")
                 + "</PixelEditorSequence>");
             return las;
         }
