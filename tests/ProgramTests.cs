@@ -26,6 +26,7 @@ namespace Tests
             using (var p = new ProgramHarness())
             {
                 Assert.Equal("Pixel Editor v1.0.0 Demo", p.Form.Text);
+                new Form1().Dispose();
                 Assert.True(p.Field<OpenTK.GLControl>("glControl1").IsHandleCreated);
                 Assert.True(p.Field<OpenTK.GLControl>("glControl2").IsHandleCreated);
                 Assert.True(WelcomeShown());
@@ -63,6 +64,8 @@ namespace Tests
                     row.Cells[1].Value = "2";
                     row.Cells[3].Value = "16";
                     row.Cells[4].Value = "8";
+                    grid.Rows[grid.Rows.Add()].Cells[0].Value = "Gone";
+                    grid.Rows.RemoveAt(1);
                     Find<ListBox>(f, "listBoxPreviews").SelectedIndex = 0;
                     Find<Button>(f, "buttonDelete").PerformClick();
                     f.DialogResult = DialogResult.OK;
@@ -89,6 +92,7 @@ namespace Tests
             {
                 Assert.Equal(new[] { "Yard" }, SharedObjects.previews.NameList());
                 Assert.Equal(16, SharedObjects.previews.Find("Yard").FindProp("Matrix").Width);
+                Assert.Null(SharedObjects.previews.Find("Yard").FindProp("Gone"));
                 Assert.Equal("#FF0000;#FFA500", SharedObjects.palettes.ObjecList().Single().Palette2String());
             }
         }
@@ -106,19 +110,26 @@ namespace Tests
                     p.Open(lms);
                 Assert.Contains("preview=\"Yard\"", File.ReadAllText(Path.ChangeExtension(lms, "lpe")));
                 Assert.Equal("song.lms", p.Tabs.TabPages.Cast<TabPage>().Single().Text);
-                using (var d = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                using (var d = new Dialogs(Dialogs.Answer(DialogResult.OK), Dialogs.Answer(DialogResult.OK)))
                 {
+                    p.Click("Sequence", "Assign Preview");
                     p.Open(sameName);
                     Assert.Contains("already a tab", d.Messages.Single());
                 }
                 Assert.Equal(1, p.Tabs.TabCount);
                 Assert.False(p.Menu("File", "Save Intensity Data").Enabled);
 
-                p.Click("File", "Close");
+                using (new Dialogs(Dialogs.Answer(DialogResult.No)))
+                    p.Click("File", "Close");
                 ToolStripItem recent = p.Menu("File", "Recent Files").DropDownItems[0];
                 Assert.Equal(lms, recent.Tag);
                 File.Copy(Path.ChangeExtension(lms, "lpe"), Path.ChangeExtension(lms, "lpe") + ".bak");
                 File.WriteAllText(Path.ChangeExtension(lms, "lpe"), "unreadable");
+                using (new Dialogs(Dialogs.Answer(DialogResult.No)))
+                    p.Open(lms);
+                p.Click("File", "Save");
+                Assert.Contains("preview=\"Yard\"", File.ReadAllText(Path.ChangeExtension(lms, "lpe") + ".bak"));
+                p.Click("File", "Close");
                 using (var d = new Dialogs(Dialogs.Answer(DialogResult.Yes)))
                 {
                     recent.PerformClick();
@@ -126,6 +137,7 @@ namespace Tests
                     Assert.Contains("Restore from backup", d.Messages.Single());
                 }
                 Assert.Equal(lms, p.Tab.LORFilename);
+                Assert.NotEqual(0f, typeof(PE_SequenceTab_Control).GetField("leftScale", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(p.Tab));
                 Assert.Contains("preview=\"Yard\"", File.ReadAllText(Path.ChangeExtension(lms, "lpe")));
 
                 SharedObjects.previews.Clear();

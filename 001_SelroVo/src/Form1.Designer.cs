@@ -69,7 +69,8 @@ namespace SelroVo
             {
                 components.Dispose();
             }
-            dispatchTimer.Dispose();
+            if (dispatchTimer != null)
+                dispatchTimer.Dispose();
             base.Dispose(disposing);
         }
 

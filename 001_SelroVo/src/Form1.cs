@@ -185,7 +185,7 @@ namespace SelroVo
       int i;
       for (i = 0; i < tabControlSeq.TabCount; i++)
       {
-        if (tabControlSeq.TabPages[i].Text == filename)
+        if (tabControlSeq.TabPages[i].Text == filename || tabControlSeq.TabPages[i].Text == filename + " *")
         {
           MessageBox.Show("There is already a tab open with this file name.\n"
                         + "You cannot have two files with the same name open at the same time." );

@@ -80,7 +80,7 @@ namespace SelroVo
             this.dataGridViewProps.Size = new System.Drawing.Size(440, 282);
             this.dataGridViewProps.TabIndex = 4;
             this.dataGridViewProps.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewProps_Changed);
-            this.dataGridViewProps.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridViewProps_Changed);
+            this.dataGridViewProps.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.dataGridViewProps_Changed);
             // 
             // columnName
             // 

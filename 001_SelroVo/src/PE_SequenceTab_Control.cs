@@ -76,12 +76,16 @@ namespace SelroVo
       timeline.FitToScreen();
       PlayItem = seq.PropViews.FirstOrDefault();
       selectedEvent = null;
-      pictureBoxGrid.Invalidate();
+      RepaintAll();
     }
 
+    /// <summary>
+    /// Writes nothing when the sequence did not load, so the backup of a damaged file is kept.
+    /// </summary>
     public void SaveFile()
     {
-      seq.SavePEFile();
+      if (seq.IsLoaded)
+        seq.SavePEFile();
     }
 
     public void SaveFileCopy()
@@ -117,9 +121,20 @@ namespace SelroVo
     private void RepaintAll()
     {
       pictureBoxGrid.Invalidate();
-      Form form = FindForm();
-      if (form != null)
-        form.Invalidate(true);
+      InvalidateAll(FindForm());
+    }
+
+    /// <summary>
+    /// Invalidates the control and all controls inside it: under Mono, Invalidate(true) reaches only
+    /// the direct children, not the previews deeper in the form.
+    /// </summary>
+    private static void InvalidateAll(Control control)
+    {
+      if (control == null)
+        return;
+      control.Invalidate();
+      foreach (Control child in control.Controls)
+        InvalidateAll(child);
     }
 
     #region Playback
