@@ -102,10 +102,14 @@ namespace Tests
 
                 Show.Raise(Show.Grid(p.Tab), "OnMouseDown", At(p.Tab, 450, 0));
                 Assert.Equal("Matrix A", p.Tab.PlayItem.PropName);
-                p.Click("Sequence", "Prop Views", "Update");
-                Assert.Equal("Tree", p.Tab.PlayItem.PropName);
-                Assert.Equal(2, p.Tab.PlayItem.PropOrGroup.Width);
+                using (var d = new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                {
+                    p.Click("Sequence", "Prop Views", "Update");
+                    Assert.Contains("Tree has a view already", d.Messages.Single());
+                }
+                Assert.Equal("Matrix A", p.Tab.PlayItem.PropName);
 
+                Show.Raise(Show.Grid(p.Tab), "OnMouseDown", At(p.Tab, 450, 1));
                 using (new Dialogs(Dialogs.Answer(DialogResult.No)))
                     p.Click("Sequence", "Prop Views", "Delete");
                 Assert.Equal("Tree", p.Tab.PlayItem.PropName);
@@ -114,6 +118,9 @@ namespace Tests
                     p.Click("Sequence", "Prop Views", "Delete");
                     Assert.Contains("Delete the prop view of Tree", d.Messages.Single());
                 }
+                p.Click("Sequence", "Prop Views", "Update");
+                Assert.Equal("Tree", p.Tab.PlayItem.PropName);
+                Assert.Equal(2, p.Tab.PlayItem.PropOrGroup.Width);
                 p.Click("File", "Save");
                 Assert.Equal(1, File.ReadAllText(Path.ChangeExtension(las, "lpe")).Split(new[] { "<PropView" }, StringSplitOptions.None).Length - 1);
             }
@@ -132,9 +139,11 @@ namespace Tests
                 Assert.Empty(tree.Events);
                 Assert.Equal("show.las *", p.Tabs.SelectedTab.Text);
 
+                object dialogProp = null;
                 using (var d = new Dialogs(f =>
                 {
                     Assert.Contains("Tree: 1.00 s to 3.00 s", Find<Label>(f, "labelInfo").Text);
+                    dialogProp = Find<ComboBox>(f, "comboBoxProp").SelectedItem;
                     Assert.True(Find<Button>(f, "buttonCancel").Visible);
                     f.DialogResult = DialogResult.OK;
                 }))
@@ -142,6 +151,7 @@ namespace Tests
                     Show.Raise(Show.Grid(p.Tab), "OnMouseDoubleClick", At(p.Tab, 150, 1, 2));
                     Assert.Equal(0, d.Unanswered);
                 }
+                Assert.Equal("Tree", dialogProp);
                 EventClass ev = tree.Events.Single();
                 Assert.Equal(new[] { 100, 300 }, new[] { ev.StartCSec, ev.EndCSec });
                 Assert.Equal("Movie", ev.EffectName);
@@ -154,9 +164,15 @@ namespace Tests
                     Show.Raise(Show.Grid(p.Tab), "OnMouseDoubleClick", At(p.Tab, 200, 1, 2));
                 Assert.EndsWith(",True", ev.Parms);
 
-                using (new Dialogs(Dialogs.Answer(DialogResult.Cancel)))
-                    Show.Raise(Show.Grid(p.Tab), "OnMouseDoubleClick", At(p.Tab, 450, 1, 2));
-                Assert.Single(tree.Events);
+                string span = null;
+                using (new Dialogs(f =>
+                {
+                    span = Find<Label>(f, "labelInfo").Text;
+                    f.DialogResult = DialogResult.Cancel;
+                }))
+                    Show.Raise(Show.Grid(p.Tab), "OnMouseDoubleClick", At(p.Tab, 450, 0, 2));
+                Assert.Equal("Matrix A: 4.00 s to 5.00 s", span);
+                Assert.Single(Show.View(p.Tab, "Matrix A").Events);
 
                 p.Click("File", "Save");
                 p.Click("File", "Close");
@@ -191,6 +207,12 @@ namespace Tests
                 Show.Raise(grid, "OnMouseUp", At(p.Tab, 450, 3));
                 Assert.InRange(matrix.Events[0].EndCSec, 445, 455);
                 Assert.Equal(0, matrix.Events[0].StartCSec);
+                // passing over the start at 0 leaves it there
+                Show.Raise(grid, "OnMouseDown", At(p.Tab, matrix.Events[0].EndCSec, 3));
+                Show.Raise(grid, "OnMouseMove", At(p.Tab, 0, 3));
+                Show.Raise(grid, "OnMouseMove", At(p.Tab, 300, 3));
+                Assert.Equal(0, matrix.Events[0].StartCSec);
+                Assert.InRange(matrix.Events[0].EndCSec, 295, 305);
                 Assert.Equal("show.las *", p.Tabs.SelectedTab.Text);
             }
         }

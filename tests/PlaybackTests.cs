@@ -33,6 +33,7 @@ namespace Tests
             {
                 p.Open(las);
                 PropViewClass matrix = Show.View(p.Tab, "Matrix A"), tree = Show.View(p.Tab, "Tree");
+                Func<object> markLineX = () => typeof(PE_SequenceTab_Control).GetField("markLineX", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(p.Tab);
                 Show.ClickToolStrip(p.Tab, "Play");
                 for (int tick = 0; tick < Show.MatrixFrames.Length; tick++)
                 {
@@ -41,9 +42,11 @@ namespace Tests
                     AssertColor(Show.MatrixFrames[tick], matrix, MixChannel.SecondaryPreview);
                     AssertColor(tick < 2 ? Color.Black : Show.TreeFrames[tick - 2], tree, MixChannel.MainPreview);
                 }
+                Assert.NotEqual(-1, markLineX());
                 // 5 s are 100 ticks: the playback ends after them and then renders nothing
                 for (int tick = 3; tick < 101; tick++)
                     Tick(p);
+                Assert.Equal(-1, markLineX());
                 matrix.Buffer(MixChannel.MainPreview).SetPixel(1, 1, Color.White);
                 Tick(p);
                 AssertColor(Color.White, matrix, MixChannel.MainPreview);

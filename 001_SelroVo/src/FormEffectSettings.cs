@@ -49,7 +49,10 @@ namespace SelroVo
       set { labelInfo.Text = value; }
     }
 
-    public void LoadPreviews(string[] previewNames)
+    /// <summary>
+    /// Lists the previews and shows the first one, on the named prop when given.
+    /// </summary>
+    public void LoadPreviews(string[] previewNames, string propName = null)
     {
       comboBoxPreview.Items.Clear();
       comboBoxPreview.Items.AddRange(previewNames);
@@ -57,6 +60,8 @@ namespace SelroVo
         comboBoxPreview.SelectedIndex = 0;
       else
         comboBoxProp.Items.Clear();
+      if (propName != null)
+        comboBoxProp.SelectedItem = propName;
     }
 
     /// <summary>

@@ -33,6 +33,7 @@ namespace SelroVo
     private volatile int currentTick = -1;
     private int markLineX = -1;
     private int dragMark = -1;
+    private List<EventClass> dragStarts, dragEnds;
     private float leftScale;
 
     public PE_SequenceTab_Control(SequenceClass seq, FormEffectSettings effectDialog)
@@ -214,6 +215,9 @@ namespace SelroVo
           if (view == item)
             view.CopyBuffer(MixChannel.MainPreview, MixChannel.SecondaryPreview);
         }
+        // during a prop play, the right preview's paint moves the line
+        if (IsHandleCreated)
+          BeginInvoke((Action)DrawTimingMark);
       }
       Repaint(gl1, gl2, playbackView);
     }
@@ -368,6 +372,11 @@ namespace SelroVo
         MessageBox.Show("Select a prop view row and a prop in the preview first.", "Update Prop View");
         return;
       }
+      if (seq.PropViews.Any(v => v != PlayItem && v.PropName == selectedProp.Name))
+      {
+        MessageBox.Show("The prop " + selectedProp.Name + " has a view already.", "Update Prop View");
+        return;
+      }
       PlayItem.PropName = selectedProp.Name;
       PlayItem.ResolveProp(seq.Preview);
       seq.UnsavedChanges = true;
@@ -432,7 +441,12 @@ namespace SelroVo
         return;
       dragMark = TimingMarksLocked ? -1 : MarkAt(e.X);
       if (dragMark >= 0)
+      {
+        List<EventClass> events = seq.PropViews.SelectMany(v => v.Events).ToList();
+        dragStarts = events.Where(ev => ev.StartCSec == seq.TimingMarks[dragMark]).ToList();
+        dragEnds = events.Where(ev => ev.EndCSec == seq.TimingMarks[dragMark]).ToList();
         return;
+      }
       PropViewClass view = RowAt(e.Y);
       if (view != null)
       {
@@ -452,13 +466,8 @@ namespace SelroVo
         return;
       if (DragEventsWithTimings)
       {
-        foreach (EventClass ev in seq.PropViews.SelectMany(v => v.Events))
-        {
-          if (ev.StartCSec == oldCSec)
-            ev.StartCSec = newCSec;
-          if (ev.EndCSec == oldCSec)
-            ev.EndCSec = newCSec;
-        }
+        dragStarts.ForEach(ev => ev.StartCSec = newCSec);
+        dragEnds.ForEach(ev => ev.EndCSec = newCSec);
       }
       seq.TimingMarks[dragMark] = newCSec;
       seq.UnsavedChanges = true;
@@ -487,9 +496,9 @@ namespace SelroVo
       }
       else
       {
-        // the event spans the timing marks around the click
-        int start = seq.TimingMarks.Where(m => m <= csec).DefaultIfEmpty(0).Max();
-        int end = seq.TimingMarks.Where(m => m > csec).DefaultIfEmpty(seq.TotalCentiseconds).Min();
+        // the event spans the timing marks and the row's events around the click
+        int start = seq.TimingMarks.Concat(view.Events.Select(x => x.EndCSec)).Where(m => m <= csec).DefaultIfEmpty(0).Max();
+        int end = seq.TimingMarks.Concat(view.Events.Select(x => x.StartCSec)).Where(m => m > csec).DefaultIfEmpty(seq.TotalCentiseconds).Min();
         if (!ShowEffectDialog(view, effectDialog.EffectName, null, start, end))
           return;
         ev = new EventClass(effectDialog.EffectName, effectDialog.EffectParms, start, end);
@@ -505,7 +514,7 @@ namespace SelroVo
       effectDialog.ShowCancel = true;
       effectDialog.InfoText = view.PropName + ": " + (startCSec / 100.0).ToString("0.00") + " s to "
                             + (endCSec / 100.0).ToString("0.00") + " s";
-      effectDialog.LoadPreviews(new[] { seq.PreviewName });
+      effectDialog.LoadPreviews(new[] { seq.PreviewName }, view.PropName);
       effectDialog.EffectName = effectName;
       effectDialog.EffectParms = parms;
       return effectDialog.ShowDialog(this) == DialogResult.OK;
