@@ -44,5 +44,19 @@ namespace SelroVo
       GL.LoadIdentity();
       GL.Ortho(0, w, h, 0, -1, 1);
     }
+
+    /// <summary>
+    /// Paints a GL control that has loaded: black over the client area, then what draw paints.
+    /// </summary>
+    protected void PaintGL(OpenTK.GLControl glctl, Action draw)
+    {
+      SetupViewport(glctl);
+      GL.ClearColor(Color.Black);
+      GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
+      GL.MatrixMode(MatrixMode.Modelview);
+      GL.LoadIdentity();
+      draw();
+      glctl.SwapBuffers();
+    }
   }
 }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using FenbeVio;
-using OpenTK.Graphics.OpenGL;
 using SelroVoLib;
 
 namespace SelroVo
@@ -160,22 +159,17 @@ namespace SelroVo
     private void glControl_Load(object sender, EventArgs e)
     {
       glLoaded = true;
-      glControl.MakeCurrent();
-      GL.ClearColor(System.Drawing.Color.Black);
     }
 
     private void glControl_Paint(object sender, PaintEventArgs e)
     {
-      if (!glLoaded)
-        return;
-      SetupViewport(glControl);
-      GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
-      GL.MatrixMode(MatrixMode.Modelview);
-      GL.LoadIdentity();
       EffectBufferClass b = buffer;
-      if (b != null && prop != null)
-        SharedOutput.PaintBuffer(b, SharedOutput.SetScaleForEffectPlayback(prop, glControl.Size));
-      glControl.SwapBuffers();
+      if (glLoaded)
+        PaintGL(glControl, () =>
+        {
+          if (b != null && prop != null)
+            SharedOutput.PaintBuffer(b, SharedOutput.SetScaleForEffectPlayback(prop, glControl.Size));
+        });
     }
 
     public string ElementName { get { return "EffectSettings"; } }

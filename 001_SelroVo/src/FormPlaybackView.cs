@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using OpenTK.Graphics.OpenGL;
 
 namespace SelroVo
 {
@@ -21,20 +20,12 @@ namespace SelroVo
     private void glControl_Load(object sender, EventArgs e)
     {
       glLoaded = true;
-      glControl.MakeCurrent();
-      GL.ClearColor(System.Drawing.Color.Black);
     }
 
     private void glControl_Paint(object sender, PaintEventArgs e)
     {
-      if (!glLoaded)
-        return;
-      SetupViewport(glControl);
-      GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
-      GL.MatrixMode(MatrixMode.Modelview);
-      GL.LoadIdentity();
-      seqTab.PaintPreview(glControl);
-      glControl.SwapBuffers();
+      if (glLoaded)
+        PaintGL(glControl, () => seqTab.PaintPreview(glControl));
     }
   }
 }
