@@ -71,6 +71,8 @@ namespace Tests
                     f.DialogResult = DialogResult.OK;
                 }))
                     p.Click("Tools", "Manage Previews");
+                using (new Dialogs(Dialogs.Answer(DialogResult.OK)))
+                    p.Click("Tools", "Manage Previews");
                 using (var d = new Dialogs(f =>
                 {
                     foreach (string name in new[] { "Warm", "Cold" })

@@ -41,10 +41,12 @@ namespace SelroVo
 
     /// <summary>
     /// Each edit of the grid gives the selected preview the props of its named rows.
+    /// The grid taking away its own empty last row (as it does while the dialog opens) is no edit.
     /// </summary>
     private void dataGridViewProps_Changed(object sender, EventArgs e)
     {
-      if (showingProps || selected == null)
+      var removed = e as DataGridViewRowsRemovedEventArgs;
+      if (showingProps || selected == null || (removed != null && removed.RowIndex >= dataGridViewProps.Rows.Count))
         return;
       selected.Props = dataGridViewProps.Rows.Cast<DataGridViewRow>()
         .Where(r => !r.IsNewRow && !string.IsNullOrEmpty(Convert.ToString(r.Cells[0].Value)))
