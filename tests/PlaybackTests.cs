@@ -43,6 +43,9 @@ namespace Tests
                     AssertColor(tick < 2 ? Color.Black : Show.TreeFrames[tick - 2], tree, MixChannel.MainPreview);
                 }
                 Assert.NotEqual(-1, markLineX());
+                // a repaint of the timeline wipes the line, so Stop must not draw it again
+                p.Tab.Controls.OfType<ValroLix.PE_Timeline_Animation_Control>().Single().Refresh();
+                Assert.Equal(-1, markLineX());
                 // 5 s are 100 ticks: the playback ends after them and then renders nothing
                 for (int tick = 3; tick < 101; tick++)
                     Tick(p);

@@ -49,6 +49,14 @@ namespace SelroVo
       timeline.Dock = DockStyle.Top;
       timeline.Height = timeline.TimelineHeight + WaveformHeights[timeline is PE_Timeline_Audio_Control ? 2 : 0];
       timeline.ZoomChanged += (o, e) => pictureBoxGrid.Invalidate();
+      // the timeline's paint wipes the play position line; a paint of part of it repaints it whole, so
+      // that no piece of the line stays
+      timeline.Paint += (o, e) =>
+      {
+        if (markLineX >= 0 && e.ClipRectangle != timeline.ClientRectangle)
+          timeline.Invalidate();
+        markLineX = -1;
+      };
       Controls.Add(timeline);
       Controls.SetChildIndex(timeline, 1);
     }
@@ -233,7 +241,7 @@ namespace SelroVo
 
     /// <summary>
     /// Moves the play position line on the timeline to the tick being played; drawing the old line
-    /// again erases it.
+    /// again erases it, unless the timeline has painted over it since.
     /// </summary>
     public void DrawTimingMark()
     {
