@@ -102,10 +102,21 @@ namespace Tests
                 boxes[1].Checked = true;
                 Assert.True(movie.e_Full_Length);
             }
+            var effect = new MovingEffect(0);
+            effect.ResetParms();
+            effect.e_Level = 150;
+            using (Form f = effect.CreateEffectDialog())
+            {
+                f.Show();
+                Application.DoEvents();
+                Assert.Equal(150, f.Controls.OfType<NumericUpDown>().Single().Value);
+            }
         }
 
         class MovingEffect : EffectMovie
         {
+            public decimal e_Level { get; set; }
+
             public MovingEffect(int hold)
             {
                 buffer = new EffectBufferClass(20, 10);

@@ -78,6 +78,7 @@ namespace FenbeVio
             // property's type or exact name picks the kind of control built.
             PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance);
             int ypos = marginTop;
+            EventHandler before = PropertiesUpdated;
             foreach (var p in properties)
             {   if (!p.Name.StartsWith("e_")) continue;
                 // Each lambda below captures this local, so every control stays bound to its own
@@ -219,11 +220,12 @@ namespace FenbeVio
                     else if (EffectProp.PropertyType == typeof(Decimal))
                     {
                         var numctl = new NumericUpDown();
-                        // Only the minimum is set, so the box keeps the NumericUpDown default
-                        // maximum of 100; assigning a larger stored value throws.
+                        // The box takes any value from 0 up; a negative stored value is shown
+                        // as 0, because NumericUpDown throws on a Value outside its range.
                         numctl.Minimum = 0;
+                        numctl.Maximum = Decimal.MaxValue;
                         numctl.SetBounds(x, ypos, Math.Min(maxWidth - x, numctl.Width), numctl.Height);
-                        PropertiesUpdated += (o, e) => { numctl.Value = Convert.ToDecimal(EffectProp.GetValue(this, null)); };
+                        PropertiesUpdated += (o, e) => { numctl.Value = Math.Max(Convert.ToDecimal(EffectProp.GetValue(this, null)), numctl.Minimum); };
                         numctl.ValueChanged += (o, e) => { EffectProp.SetValue(this, numctl.Value, null); };
                         parent.Controls.Add(numctl);
                         ypos += numctl.Height + 10;
@@ -283,6 +285,10 @@ namespace FenbeVio
                     }
             }
             }
+            // The handlers added here are dropped when the parent is disposed, so a closed
+            // dialog's controls are no longer updated by a later dialog on the same effect.
+            EventHandler added = (EventHandler)Delegate.Remove(PropertiesUpdated, before);
+            parent.Disposed += (o, e) => { PropertiesUpdated -= added; };
             // Returns the y position just below the last control, so the caller can place more
             // controls after it.
             return ypos;

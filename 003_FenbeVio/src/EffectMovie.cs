@@ -96,7 +96,8 @@ namespace FenbeVio
                     if (reader.ReadMovieFrame(true))
                     {
                         if (e_Scale_Image)
-                            buffer.LoadBitmap(new Bitmap(reader.CurrentBitmap, buffer.width, buffer.height));
+                            using (Bitmap scaled = new Bitmap(reader.CurrentBitmap, buffer.width, buffer.height))
+                                buffer.LoadBitmap(scaled);
                         else
                             buffer.LoadBitmapOffset(reader.CurrentBitmap, 0, 0);
                     }
