@@ -131,6 +131,7 @@ namespace Tests
                     p.Open(lms);
                 p.Click("File", "Save");
                 Assert.Contains("preview=\"Yard\"", File.ReadAllText(Path.ChangeExtension(lms, "lpe") + ".bak"));
+                p.Tab.Controls.OfType<ValroLix.PE_Timeline_Animation_Control>().Single().Select();
                 p.Click("File", "Close");
                 using (var d = new Dialogs(Dialogs.Answer(DialogResult.Yes)))
                 {

@@ -140,10 +140,12 @@ namespace SelroVo
       if (Interlocked.Exchange(ref m_usingTimer, 1) != 0)
         return;
 
+      // Read once: closing or switching a tab on the UI thread can set it to null meanwhile.
+      PE_SequenceTab_Control seqTab = CurrentSeqTabCtl;
       if (effectDialog.Visible)
         effectDialog.DoTick(-1);
-      else if (CurrentSeqTabCtl != null)
-        CurrentSeqTabCtl.DoTick(glControl1, glControl2);
+      else if (seqTab != null)
+        seqTab.DoTick(glControl1, glControl2);
 
       // Cleared only after the tick work returns; an exception thrown by DoTick would skip this
       // and leave every later tick skipped.
@@ -389,6 +391,9 @@ namespace SelroVo
         {
           CurrentSeqTabCtl = null;
           var tab = tabControlSeq.SelectedTab;
+          // Mono moves the focus out of a removed page onto the tab control, which then throws on
+          // its selected page being gone; the focus is put there while the page still exists.
+          tabControlSeq.Select();
           tabControlSeq.TabPages.Remove(tab);
           tab.Dispose();
           UpdateMRUMenu();
