@@ -406,6 +406,7 @@ namespace ValroLix
                 // A click without a drag leaves the zoom unchanged.
                 if (mousePos.X == -1)
                 {
+                    base.OnMouseUp(e);
                     return;
                 }
 
@@ -583,6 +584,7 @@ namespace ValroLix
                 {
                 }
             }
+            f.Dispose();
             base.OnPaint(e);
         }
         #endregion
