@@ -18,7 +18,7 @@ namespace SelroVo
     private void FillList()
     {
       listBoxPalettes.DataSource = null;
-      listBoxPalettes.DataSource = SharedObjects.palettes.ObjecList();
+      listBoxPalettes.DataSource = SharedObjects.palettes.ObjectList();
     }
 
     private void buttonNew_Click(object sender, EventArgs e)

@@ -23,7 +23,7 @@ namespace SelroVo
     {
       listBoxPreviews.DataSource = null;
       listBoxPreviews.DisplayMember = "Name";
-      listBoxPreviews.DataSource = SharedObjects.previews.ObjecList();
+      listBoxPreviews.DataSource = SharedObjects.previews.ObjectList();
     }
 
     private void listBoxPreviews_SelectedIndexChanged(object sender, EventArgs e)

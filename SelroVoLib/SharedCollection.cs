@@ -33,7 +33,7 @@ namespace SelroVoLib
       return items.Select(i => i.Name).ToList();
     }
 
-    public List<T> ObjecList()
+    public List<T> ObjectList()
     {
       return items.ToList();
     }

@@ -23,7 +23,7 @@ namespace ValroLix
 
         private void FormPaletteSelect_Load(object sender, EventArgs e)
         {
-            ListBox_Palette.DataSource = SharedObjects.palettes.ObjecList();
+            ListBox_Palette.DataSource = SharedObjects.palettes.ObjectList();
             ListBox_Palette.Focus();
         }
 

@@ -95,7 +95,7 @@ namespace Tests
                 Assert.Equal(new[] { "Yard" }, SharedObjects.previews.NameList());
                 Assert.Equal(16, SharedObjects.previews.Find("Yard").FindProp("Matrix").Width);
                 Assert.Null(SharedObjects.previews.Find("Yard").FindProp("Gone"));
-                Assert.Equal("#FF0000;#FFA500", SharedObjects.palettes.ObjecList().Single().Palette2String());
+                Assert.Equal("#FF0000;#FFA500", SharedObjects.palettes.ObjectList().Single().Palette2String());
             }
         }
 

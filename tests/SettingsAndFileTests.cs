@@ -36,7 +36,7 @@ namespace Tests
             Assert.True(SharedObjects.Load());
             PropClass prop = SharedObjects.previews.Find("Yard").Props.Single();
             Assert.Equal(new[] { 1, 2, 16, 8 }, new[] { prop.X, prop.Y, prop.Width, prop.Height });
-            Assert.Equal("#FF0000;#FFA500", SharedObjects.palettes.ObjecList().Single().Palette2String());
+            Assert.Equal("#FF0000;#FFA500", SharedObjects.palettes.ObjectList().Single().Palette2String());
             Assert.Equal("/x/a.lms", mru.GetEntry(0));
 
             File.WriteAllText(SharedObjects.SettingsFilename, "<not closed");
