@@ -413,9 +413,9 @@ namespace ValroLix
                 // remove old rubber-band line
                 DrawVerticalLine(mousePos.X);
 
-                long sampesPerPixel = SamplesPerPixel();
-                long from = (int)(m_firstVisibleSample + (sampesPerPixel * Math.Min(startPos.X, mousePos.X)));
-                long to = (int)(m_firstVisibleSample + (sampesPerPixel * Math.Max(startPos.X, mousePos.X)));
+                long samplesPerPixel = SamplesPerPixel();
+                long from = (int)(m_firstVisibleSample + (samplesPerPixel * Math.Min(startPos.X, mousePos.X)));
+                long to = (int)(m_firstVisibleSample + (samplesPerPixel * Math.Max(startPos.X, mousePos.X)));
 
                 Zoom(from, to);
             }
@@ -557,14 +557,14 @@ namespace ValroLix
                                         e.Graphics.DrawLine(Pens.Black, x, 23, x, 17);
                                         e.Graphics.DrawLine(Pens.Black, x + 1, 20, x + 1, 17);
 
-                                        double dMinutes = (double)sample / SampleRate(); // seconds
+                                        double dSeconds = (double)sample / SampleRate();
                                         // Splits into minutes and remaining seconds: 125 s is
                                         // "2:05", or "2:05.00" when the scale is under 1 s.
-                                        int Minute = (int)(dMinutes / 60);
-                                        dMinutes = dMinutes - (Minute * 60);
+                                        int Minute = (int)(dSeconds / 60);
+                                        dSeconds = dSeconds - (Minute * 60);
 
                                         string sMarker = ((dScale >= 1.0) ? "" : ".00");
-                                        string drawTime = Minute + ":" + dMinutes.ToString("00" + sMarker);
+                                        string drawTime = Minute + ":" + dSeconds.ToString("00" + sMarker);
                                         e.Graphics.DrawString(drawTime, textFont, b, x, 0, f);
                                     }
                                     else
