@@ -696,8 +696,7 @@ namespace FenbeVio
                     break;
             }
             // Convert.ToInt32 rounds to the nearest integer, with halves rounded to even.
-            Point p = new Point(Convert.ToInt32(xOffset + finalXOffset), Convert.ToInt32(yOffset + finalYOffset));
-            return p;
+            return new Point(Convert.ToInt32(xOffset + finalXOffset), Convert.ToInt32(yOffset + finalYOffset));
         }
     }
 }

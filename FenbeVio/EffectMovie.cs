@@ -17,7 +17,7 @@ namespace FenbeVio
         {
             // The file name is escaped so a comma in the path cannot split the separated parameter
             // string.
-            return Uri.EscapeDataString(e_Movie_File).ToString() + parmsep + e_Scale_Image.ToString() + parmsep + e_Full_Length.ToString();
+            return Uri.EscapeDataString(e_Movie_File) + parmsep + e_Scale_Image.ToString() + parmsep + e_Full_Length.ToString();
         }
 
         public override void String2Parms(string parmString)

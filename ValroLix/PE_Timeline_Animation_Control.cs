@@ -414,8 +414,8 @@ namespace ValroLix
                 DrawVerticalLine(mousePos.X);
 
                 long samplesPerPixel = SamplesPerPixel();
-                long from = (int)(m_firstVisibleSample + (samplesPerPixel * Math.Min(startPos.X, mousePos.X)));
-                long to = (int)(m_firstVisibleSample + (samplesPerPixel * Math.Max(startPos.X, mousePos.X)));
+                long from = m_firstVisibleSample + (samplesPerPixel * Math.Min(startPos.X, mousePos.X));
+                long to = m_firstVisibleSample + (samplesPerPixel * Math.Max(startPos.X, mousePos.X));
 
                 Zoom(from, to);
             }
