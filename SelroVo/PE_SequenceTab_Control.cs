@@ -262,7 +262,7 @@ namespace SelroVo
 
     public void HandleMouseWheel(MouseEventArgs e)
     {
-      timeline.MovePercent(-e.Delta / 120.0 * 0.25);
+      timeline.MovePercent(-e.Delta * 0.25 / SystemInformation.MouseWheelScrollDelta);
       pictureBoxGrid.Invalidate();
     }
 
