@@ -38,7 +38,7 @@ namespace SelroVo
         private System.Windows.Forms.ToolStripMenuItem file8ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem importToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem xLightsImportToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem controlLightstToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem controlLightsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem saveCopyToolStripMenuItem;
         private System.Windows.Forms.SplitContainer splitContainer2;
         private OpenTK.GLControl glControl2;
@@ -125,7 +125,7 @@ namespace SelroVo
             this.managePreviewsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.listOfPalettesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.effectGeneratorToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.controlLightstToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.controlLightsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.welcomeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -503,7 +503,7 @@ namespace SelroVo
             this.managePreviewsToolStripMenuItem,
             this.listOfPalettesToolStripMenuItem,
             this.effectGeneratorToolStripMenuItem,
-            this.controlLightstToolStripMenuItem});
+            this.controlLightsToolStripMenuItem});
             this.viewToolStripMenuItem.Name = "viewToolStripMenuItem";
             this.viewToolStripMenuItem.Size = new System.Drawing.Size(48, 20);
             this.viewToolStripMenuItem.Text = "Tools";
@@ -529,13 +529,13 @@ namespace SelroVo
             this.effectGeneratorToolStripMenuItem.Text = "Effect Generator";
             this.effectGeneratorToolStripMenuItem.Click += new System.EventHandler(this.effectGeneratorToolStripMenuItem_Click);
             // 
-            // controlLightstToolStripMenuItem
+            // controlLightsToolStripMenuItem
             // 
-            this.controlLightstToolStripMenuItem.CheckOnClick = true;
-            this.controlLightstToolStripMenuItem.Name = "controlLightstToolStripMenuItem";
-            this.controlLightstToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
-            this.controlLightstToolStripMenuItem.Text = "Control Lights";
-            this.controlLightstToolStripMenuItem.Click += new System.EventHandler(this.controlLightstToolStripMenuItem_Click);
+            this.controlLightsToolStripMenuItem.CheckOnClick = true;
+            this.controlLightsToolStripMenuItem.Name = "controlLightsToolStripMenuItem";
+            this.controlLightsToolStripMenuItem.Size = new System.Drawing.Size(166, 22);
+            this.controlLightsToolStripMenuItem.Text = "Control Lights";
+            this.controlLightsToolStripMenuItem.Click += new System.EventHandler(this.controlLightsToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
             // 

@@ -36,7 +36,7 @@ namespace SelroVo
     {
       InitializeComponent();
       LORDotNetShared.CommClient.AppIdentity = "Pixel Editor";
-      LORDotNetShared.CommClient.Enabled = controlLightstToolStripMenuItem.Checked;
+      LORDotNetShared.CommClient.Enabled = controlLightsToolStripMenuItem.Checked;
       LORDotNetShared.CommClient.ConnectionFailure += CommClient_ConnectionFailure;
 
       EnableMenuItems();
@@ -732,9 +732,9 @@ namespace SelroVo
         CurrentSeqTabCtl.ImportXlightsFile();
     }
 
-    private void controlLightstToolStripMenuItem_Click(object sender, EventArgs e)
+    private void controlLightsToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      LORDotNetShared.CommClient.Enabled = controlLightstToolStripMenuItem.Checked;
+      LORDotNetShared.CommClient.Enabled = controlLightsToolStripMenuItem.Checked;
     }
 
     private void CommClient_ConnectionFailure(object sender, EventArgs e)
@@ -748,7 +748,7 @@ namespace SelroVo
       // through Invoke rather than directly.
       this.Invoke((Action)delegate()
       {
-        controlLightstToolStripMenuItem.Checked = false;
+        controlLightsToolStripMenuItem.Checked = false;
       });
     }
 
